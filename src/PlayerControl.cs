@@ -653,6 +653,27 @@ public class PlayerControl : MonoBehaviour
     #endregion
 
     /// <summary>
+    /// Ground under the feet sets the walking direction; a box overhead breaks; in the air, a wall
+    /// the player faces is clung to.
+    /// </summary>
+    private void OnCollisionEnter2D(Collision2D col)
+    {
+        Vector2 normal = col.contacts[0].normal;
+        if (normal.y > 0.5f)
+        {
+            MoveDirection = normal;
+        }
+        else if (normal.y < -0.5f && col.gameObject.tag == "Box")
+        {
+            col.gameObject.GetComponent<BoxControl>().Break();
+        }
+        else if (!isGround && normal.x * transform.right.x < 0 && CheckOnClamp(col.gameObject))
+        {
+            OnClamp(col.gameObject);
+        }
+    }
+
+    /// <summary>
     /// Leaving one wall releases only that wall. The player keeps clinging while another wall in
     /// ObjClamp is still touched.
     /// </summary>
