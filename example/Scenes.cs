@@ -87,14 +87,16 @@ public static class Scenes
         crate.tag = "Box";
         BoxControl box = crate.AddComponent<BoxControl>();
         box.box = Box(crate, 0.5f, 0.5f);
-        box.EffDes = Effect("BoxEffect", 0.5f);
+        // This effect ends on its clip's des event rather than after a delay.
+        box.EffDes = Effect("BoxEffect", 0f);
+        box.EffDes.AddComponent<Animator>().AddClip("Burst", 0.4f, null, (0.4f, "des"));
 
         Player();
-        Enemy<E1Control>("E1", 8.5f, -1.375f, 0.5f, 7.5f, 9.5f, false);
-        Enemy<E2Control>("E2", 5.5f, -0.125f, 0.2f, 5.4f, 5.6f, false);
-        E3Control e3 = Enemy<E3Control>("E3", 12f, 0.125f, 0.5f, -100f, 100f, true);
+        Enemy<E1Control>("E1", 8.5f, -1.2f, 0.5f, 7.5f, 9.5f, false);
+        Enemy<E2Control>("E2", 5.5f, 0.05f, 0.2f, 5.4f, 5.6f, false);
+        E3Control e3 = Enemy<E3Control>("E3", 12f, 0.125f, 0.5f, -100f, 100f, true, 0.25f, 0.25f);
         e3.trs = Make("probe", 0, -0.125f, e3.transform).transform;
-        E4Control e4 = Enemy<E4Control>("E4", 15.5f, -1.375f, 0f, -100f, 100f, false);
+        E4Control e4 = Enemy<E4Control>("E4", 15.5f, -1.2f, 0f, -100f, 100f, false);
         e4.TimeRate = 2f;
         e4.PosAttack = Make("PosAttack", -0.2f, 0, e4.transform).transform;
         e4.animator.AddClip("Attack", 0.5f, "Run", (0.25f, "CallBullet"), (0.5f, "OutAttack"));
@@ -103,7 +105,7 @@ public static class Scenes
         monkeyBullet.EffDes = Effect("MonkeyBulletEffect", 0.3f);
         e4.Bl = monkeyBullet.gameObject;
         Enemy<E5Control>("E5", 18.5f, -0.75f, 0f, -100f, 100f, true).speedY = 0.5f;
-        E6Control e6 = Enemy<E6Control>("E6", 21.5f, -1.375f, 1f, -100f, 100f, true);
+        E6Control e6 = Enemy<E6Control>("E6", 21.5f, -1.2f, 1f, -100f, 100f, true);
         e6.EffDes = Effect("E6Effect", 0.5f);
         e6.animator.AddClip("Idle", 1f);
         e6.animator.AddClip("Turn", 0.4f, "Idle", (0.2f, "CallRun"), (0.4f, "EndTurn"));
@@ -113,7 +115,7 @@ public static class Scenes
         RosControl thread = e7.Ros.AddComponent<RosControl>();
         thread.line = e7.Ros.AddComponent<LineRenderer>();
         thread.spider = e7.transform;
-        E8Control e8 = Enemy<E8Control>("E8", 27.5f, -1.375f, 0.3f, 27f, 28f, false);
+        E8Control e8 = Enemy<E8Control>("E8", 27.5f, -1.2f, 0.3f, 27f, 28f, false);
         e8.animator.AddClip("Idle", 1f);
         e8.animator.AddClip("JumpUp", 0.5f);
         Enemy<E9Control>("E9", 30.5f, 0f, 0f, -0.9f, 1f, false).maxjump = 3f;
@@ -134,6 +136,8 @@ public static class Scenes
         animator.AddClip("Clamp", 1f);
         PlayerControl player = go.AddComponent<PlayerControl>();
         player.box = Box(go, 0.4f, 0.5f);
+        // Meets the enemies, whose boxes are solid.
+        Box(go, 0.4f, 0.5f).isTrigger = true;
         player.speed = 1.5f;
         player.hightJump = 3.5f;
         player.playerState = PlayerControl.PlayerState.idle;
@@ -153,14 +157,15 @@ public static class Scenes
         player.txtScore.AddComponent<TxtScoreControl>();
     }
 
-    static T Enemy<T>(string name, float x, float y, float speed, float left, float right, bool kinematic) where T : EnemyControl, new()
+    // Taller than the player, so that only a player above its centre stomps it.
+    static T Enemy<T>(string name, float x, float y, float speed, float left, float right, bool kinematic,
+        float width = 0.4f, float height = 0.6f) where T : EnemyControl, new()
     {
         GameObject go = Make(name, x, y);
         go.tag = "Enemy";
         go.layer = LayerMask.NameToLayer("enemy");
         go.AddComponent<Rigidbody2D>().isKinematic = kinematic;
-        Box(go, 0.25f, 0.25f);
-        Box(go, 0.25f, 0.25f).isTrigger = true;
+        Box(go, width, height);
         go.AddComponent<SpriteRenderer>();
         Animator animator = go.AddComponent<Animator>();
         animator.AddClip("Run", 0.5f);
