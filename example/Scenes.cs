@@ -166,7 +166,7 @@ public static class Scenes
         go.layer = LayerMask.NameToLayer("enemy");
         go.AddComponent<Rigidbody2D>().isKinematic = kinematic;
         Box(go, width, height);
-        go.AddComponent<SpriteRenderer>();
+        go.AddComponent<SpriteRenderer>().flipX = speed > 0;
         Animator animator = go.AddComponent<Animator>();
         animator.AddClip("Run", 0.5f);
         animator.AddClip("Turn", 0.2f, "Run", (0.2f, "EndTurn"));

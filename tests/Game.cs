@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -20,6 +21,14 @@ static class Game
     public static GameObject Find(string name) => Engine.Objects.FirstOrDefault(o => o.name == name);
 
     public static T Find<T>(string name) where T : class => Find(name)?.GetComponent<T>();
+
+    /// <summary>Runs frames until done, at most 500; returns how many ran.</summary>
+    public static int Until(Func<bool> done)
+    {
+        int frames = 0;
+        for (; !done() && frames < 500; frames++) Engine.Step();
+        return frames;
+    }
 
     public static Rigidbody2D Body(this Component c) => c.GetComponent<Rigidbody2D>();
 
