@@ -13,7 +13,6 @@ public class UIControl : MonoBehaviour
     public GameObject[] imgHp, imgBullet;
     public GameObject SaveMe, GO;
     public Image fade;
-    public Color fadeColor = new Color(0f, 0f, 0f, 0.6f);
 
     void Awake()
     {
@@ -37,7 +36,7 @@ public class UIControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Fades the full-screen image from clear to fadeColor over half a second.
+    /// Fades the full-screen image from clear to a translucent dark over half a second.
     /// </summary>
     public void color_Fade()
     {
@@ -47,6 +46,7 @@ public class UIControl : MonoBehaviour
 
     IEnumerator Fade()
     {
+        Color fadeColor = new Color(0f, 0f, 0f, 0.6f);
         for (float t = 0f; t < 1f; t += Time.deltaTime * 2f)
         {
             fade.color = Color.Lerp(Color.clear, fadeColor, t);

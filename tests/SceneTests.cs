@@ -86,7 +86,7 @@ public class SceneTests
         Assert.Equal("Menu", Engine.Scene);
         Host.Run("wait 30");
         Assert.True(overlay == null);
-        Assert.Single(Engine.Objects.Where(o => o.name == "Loading"));
+        Assert.Single(Engine.Objects, o => o.name == "Loading");
     }
 
     [Fact]

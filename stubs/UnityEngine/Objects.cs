@@ -191,7 +191,6 @@ namespace UnityEngine
             set => eulerAngles = new Vector3(0, 0, Mathf.Atan2(value.y, value.x) * Mathf.Rad2Deg - 90);
         }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public Transform Find(string path)

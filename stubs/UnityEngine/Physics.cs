@@ -41,7 +41,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
     }
 
     public static class LayerMask
@@ -93,7 +92,7 @@ namespace UnityEngine
                 if (near <= far && near <= best)
                 {
                     best = near;
-                    nearest = new RaycastHit2D { collider = c, point = origin + direction * near };
+                    nearest = new RaycastHit2D { collider = c };
                 }
             }
             return nearest;
