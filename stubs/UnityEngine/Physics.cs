@@ -112,8 +112,7 @@ namespace UnityEngine
                     foreach (Collider2D wall in colliders.Where(c => !c.isTrigger && c.body == null))
                     {
                         Bounds a = own.bounds, b = wall.bounds;
-                        float dx = System.Math.Min(a.max.x, b.max.x) - System.Math.Max(a.min.x, b.min.x);
-                        float dy = System.Math.Min(a.max.y, b.max.y) - System.Math.Max(a.min.y, b.min.y);
+                        var (dx, dy) = Overlap(a, b);
                         if (dx <= 0 || dy <= 0) continue;
                         if (dx < dy)
                         {
@@ -154,12 +153,15 @@ namespace UnityEngine
             touching = now;
         }
 
+        static (float dx, float dy) Overlap(Bounds a, Bounds b) => (
+            System.Math.Min(a.max.x, b.max.x) - System.Math.Max(a.min.x, b.min.x),
+            System.Math.Min(a.max.y, b.max.y) - System.Math.Max(a.min.y, b.min.y));
+
         // The two ends of the shared edge, each with a normal pointing from the other box towards self.
         static Collision2D Contact(Collider2D self, Collider2D other)
         {
             Bounds a = self.bounds, b = other.bounds;
-            float dx = System.Math.Min(a.max.x, b.max.x) - System.Math.Max(a.min.x, b.min.x);
-            float dy = System.Math.Min(a.max.y, b.max.y) - System.Math.Max(a.min.y, b.min.y);
+            var (dx, dy) = Overlap(a, b);
             Vector2 normal, from, to;
             if (dx < dy)
             {
