@@ -31,8 +31,7 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0f) => Engine.destroys.Add((obj, Time.time + t));
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 
-        public static T FindObjectOfType<T>() where T : class =>
-            Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : class => Engine.Live<T>().FirstOrDefault();
 
         /// <summary>
         /// Copies a prefab with its children and its components' field values; references into the

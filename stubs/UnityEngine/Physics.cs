@@ -55,8 +55,8 @@ namespace UnityEngine
         internal static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         static readonly int die = LayerMask.NameToLayer("die");
 
-        static List<Collider2D> Active(int layerMask) => Engine.objects.Where(o => o.activeInHierarchy && (layerMask & 1 << o.layer) != 0)
-            .SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+        static List<Collider2D> Active(int layerMask) =>
+            Engine.Live<Collider2D>().Where(c => c.enabled && (layerMask & 1 << c.gameObject.layer) != 0).ToList();
 
         static bool Touches(Bounds a, Bounds b) =>
             a.min.x <= b.max.x + Touch && b.min.x <= a.max.x + Touch && a.min.y <= b.max.y + Touch && b.min.y <= a.max.y + Touch;
@@ -102,7 +102,7 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             List<Collider2D> colliders = Active(~(1 << die));
-            foreach (Rigidbody2D rb in Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody2D>()).Where(r => r != null).ToList())
+            foreach (Rigidbody2D rb in Engine.Live<Rigidbody2D>())
             {
                 if (!rb.isKinematic) rb.velocity += Vector2.up * (-9.81f * rb.gravityScale * dt);
                 rb.transform.position += (Vector3)(rb.velocity * dt);

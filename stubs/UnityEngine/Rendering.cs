@@ -12,8 +12,7 @@ namespace UnityEngine
         public int pixelWidth = 960, pixelHeight = 640;
         public float aspect => (float)pixelWidth / pixelHeight;
 
-        public static Camera main => Engine.objects.Where(o => o.tag == "MainCamera" && o.activeInHierarchy)
-            .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => Engine.Live<Camera>().FirstOrDefault(c => c.tag == "MainCamera");
 
         public Vector3 ScreenToWorldPoint(Vector3 p) => new Vector3(
             transform.position.x + (p.x / pixelWidth * 2 - 1) * orthographicSize * aspect,
