@@ -58,8 +58,8 @@ public class E4Control : EnemyControl
     {
         base.DoUpdate();
 
-        // Stationary enemies (speed 0) also attack, even when not in run state.
-        if (enemyState == EnemyState.run || speed == 0)
+        // Stationary enemies (speed 0) also attack, even when not in run state, until they die.
+        if (enemyState == EnemyState.run || (speed == 0 && enemyState != EnemyState.die))
         {
             if (render.isVisible)
             {

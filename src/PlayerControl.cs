@@ -99,10 +99,10 @@ public class PlayerControl : MonoBehaviour
         ObjObs = new List<GameObject>();
         coin = 0;
         lasPos = transform.position;
-        // World x of the screen's left edge at level start. With the camera at x 0 and a
-        // half-width of 3 this is -3, so camera x + screenWith and camera x - screenWith span the
-        // visible strip, e.g. 7 to 13 with the camera at 10.
-        screenWith = Camera.main.ScreenToWorldPoint(Vector2.zero).x;
+        // The screen's left edge less the camera's x: with a half-width of 3 this is -3, so
+        // camera x + screenWith and camera x - screenWith span the visible strip, e.g. 7 to 13
+        // with the camera at 10.
+        screenWith = Camera.main.ScreenToWorldPoint(Vector2.zero).x - Camera.main.transform.position.x;
         listTextScore = new List<TxtScoreControl>();
     }
 

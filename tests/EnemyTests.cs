@@ -67,6 +67,16 @@ public class EnemyTests
         Teleport(14.8f);
         Until(() => e4.enemyState == EnemyState.attack);
         Assert.InRange(Time.time - ran, e4.TimeRate, e4.TimeRate + 0.05f);
+        // Dead, it neither attacks the player in front nor stops turning as it falls.
+        Level();
+        e4 = Find<E4Control>("E4");
+        Teleport(13.6f);
+        Host.Run("f");
+        Until(() => e4.enemyState == EnemyState.die);
+        Teleport(14.8f);
+        Host.Run("wait 5");
+        Assert.Equal(EnemyState.die, e4.enemyState);
+        Assert.NotEqual(0f, e4.transform.eulerAngles.z);
     }
 
     [Fact]

@@ -17,6 +17,12 @@ public class PlayerTests
         Host.Run("left 200");
         Assert.Equal(0f, CameraControl.Instance.transform.position.x);
         Assert.Equal(Camera.main.transform.position.x - 3f, player.transform.position.x, 3);
+        // The visible strip is measured from the camera, wherever the level starts it.
+        Host.Start("Play 0");
+        Teleport(4f);
+        Engine.Step();
+        Host.Run("d 10");
+        Assert.Equal(4.3f, PlayerControl.Instance.transform.position.x, 3);
     }
 
     [Fact]
