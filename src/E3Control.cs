@@ -125,15 +125,15 @@ public class E3Control : EnemyControl
                 if (trs.position.y >= LastCollider.bounds.max.y)
                 {
 
-                    transform.position += new Vector3(LastCollider.bounds.max.x, LastCollider.bounds.max.y, 0) - trs.transform.position;
+                    transform.position += new Vector3(LastCollider.bounds.max.x, LastCollider.bounds.max.y, 0) - trs.position;
                 }
-                else transform.position += new Vector3(LastCollider.bounds.max.x, LastCollider.bounds.min.y, 0) - trs.transform.position;
+                else transform.position += new Vector3(LastCollider.bounds.max.x, LastCollider.bounds.min.y, 0) - trs.position;
             }
             else if (trs.position.y >= LastCollider.bounds.max.y)
             {
-                transform.position += new Vector3(LastCollider.bounds.min.x, LastCollider.bounds.max.y, 0) - trs.transform.position;
+                transform.position += new Vector3(LastCollider.bounds.min.x, LastCollider.bounds.max.y, 0) - trs.position;
             }
-            else transform.position += new Vector3(LastCollider.bounds.min.x, LastCollider.bounds.min.y, 0) - trs.transform.position;
+            else transform.position += new Vector3(LastCollider.bounds.min.x, LastCollider.bounds.min.y, 0) - trs.position;
 
         }
 

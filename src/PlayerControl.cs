@@ -84,9 +84,9 @@ public class PlayerControl : MonoBehaviour
         Resucount = 0;
         UIControl.Instance.txtScore.text = PlayerPrefs.GetInt("Coin").ToString("00000");
 
-        star1 = UIControl.Instance.transform.Find("win/star 1").GetComponent<Transform>().gameObject;
-        star2 = UIControl.Instance.transform.Find("win/star 2").GetComponent<Transform>().gameObject;
-        star3 = UIControl.Instance.transform.Find("win/star 3").GetComponent<Transform>().gameObject;
+        star1 = UIControl.Instance.transform.Find("win/star 1").gameObject;
+        star2 = UIControl.Instance.transform.Find("win/star 2").gameObject;
+        star3 = UIControl.Instance.transform.Find("win/star 3").gameObject;
         star1.SetActive(false);
         star2.SetActive(false);
         star3.SetActive(false);
