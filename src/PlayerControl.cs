@@ -52,7 +52,7 @@ public class PlayerControl : MonoBehaviour
 
     // trang thai nhan vat
     public PlayerState playerState;
-    private Renderer m_Mat;
+    private Renderer m_Renderer;
 
     private int fillPhase;
     [SerializeField]
@@ -72,7 +72,7 @@ public class PlayerControl : MonoBehaviour
         Instance = this;
         rb2d = GetComponent<Rigidbody2D>();
         animator = GetComponent<Animator>();
-        m_Mat = GetComponent<Renderer>();
+        m_Renderer = GetComponent<Renderer>();
         block = new MaterialPropertyBlock();
         orgColor = fillPhaseColor;
         // The flash colour is written to the _Black property through a MaterialPropertyBlock, so
@@ -615,20 +615,20 @@ public class PlayerControl : MonoBehaviour
             {
                 fillPhaseColor = Color.red;
                 block.SetColor(fillPhase, fillPhaseColor);
-                m_Mat.SetPropertyBlock(block);
+                m_Renderer.SetPropertyBlock(block);
             }
             else
             {
                 fillPhaseColor = orgColor;
                 block.SetColor(fillPhase, fillPhaseColor);
-                m_Mat.SetPropertyBlock(block);
+                m_Renderer.SetPropertyBlock(block);
             }
 
             yield return new WaitForSeconds(0.03f);
         }
         fillPhaseColor = orgColor;
         block.SetColor(fillPhase, fillPhaseColor);
-        m_Mat.SetPropertyBlock(block);
+        m_Renderer.SetPropertyBlock(block);
         isHit = false;
         gameObject.layer = LayerMask.NameToLayer("player");
     }
@@ -819,13 +819,13 @@ public class PlayerControl : MonoBehaviour
     IEnumerator ChangeColor()
     {
         block.SetColor(fillPhase, fillPhaseColor);
-        m_Mat.SetPropertyBlock(block);
+        m_Renderer.SetPropertyBlock(block);
         fillPhaseColor = Color.red;
         block.SetColor(fillPhase, fillPhaseColor);
-        m_Mat.SetPropertyBlock(block);
+        m_Renderer.SetPropertyBlock(block);
         yield return new WaitForSeconds(1.0f);
         fillPhaseColor = orgColor;
         block.SetColor(fillPhase, fillPhaseColor);
-        m_Mat.SetPropertyBlock(block);
+        m_Renderer.SetPropertyBlock(block);
     }
 }
