@@ -42,7 +42,7 @@ public class PlayerControl : MonoBehaviour
             score = value;
         }
     }
-    float screenWith;
+    float screenLeft;
 
     // so luot hoi sinh
     public int Resucount;
@@ -100,9 +100,9 @@ public class PlayerControl : MonoBehaviour
         coin = 0;
         lasPos = transform.position;
         // The screen's left edge less the camera's x: with a half-width of 3 this is -3, so
-        // camera x + screenWith and camera x - screenWith span the visible strip, e.g. 7 to 13
+        // camera x + screenLeft and camera x - screenLeft span the visible strip, e.g. 7 to 13
         // with the camera at 10.
-        screenWith = Camera.main.ScreenToWorldPoint(Vector2.zero).x - Camera.main.transform.position.x;
+        screenLeft = Camera.main.ScreenToWorldPoint(Vector2.zero).x - Camera.main.transform.position.x;
         listTextScore = new List<TxtScoreControl>();
     }
 
@@ -315,7 +315,7 @@ public class PlayerControl : MonoBehaviour
             // The camera root's x follows the player, kept inside the visible strip and leading
             // 0.5 units on the facing side. Its y stays within 0.15 of the player. Both are then
             // held inside CameraControl's min/max bounds.
-            CameraControl.Instance.transform.position = new Vector3(Mathf.Clamp(Mathf.Clamp(transform.position.x, Camera.main.transform.position.x + screenWith, Camera.main.transform.position.x - screenWith) + 0.5f,
+            CameraControl.Instance.transform.position = new Vector3(Mathf.Clamp(Mathf.Clamp(transform.position.x, Camera.main.transform.position.x + screenLeft, Camera.main.transform.position.x - screenLeft) + 0.5f,
                 CameraControl.Instance.minX, CameraControl.Instance.maxX),
                 Mathf.Clamp(Mathf.Clamp(CameraControl.Instance.transform.position.y, transform.position.y - 0.15f, transform.position.y + 0.15f),
                 CameraControl.Instance.minY,
@@ -327,8 +327,8 @@ public class PlayerControl : MonoBehaviour
         {
             CameraControl.Instance.transform.position = new Vector3(
                 Mathf.Clamp(Mathf.Clamp(transform.position.x,
-                Camera.main.transform.position.x + screenWith,
-                Camera.main.transform.position.x - screenWith) - 0.5f,
+                Camera.main.transform.position.x + screenLeft,
+                Camera.main.transform.position.x - screenLeft) - 0.5f,
                 CameraControl.Instance.minX,
                 CameraControl.Instance.maxX),
                 Mathf.Clamp(Mathf.Clamp(CameraControl.Instance.transform.position.y,
@@ -348,7 +348,7 @@ public class PlayerControl : MonoBehaviour
                 if (transform.eulerAngles.y == 0.0f)
                 {
                     transform.eulerAngles = new Vector2(0.0f, 180.0f);
-                    CameraControl.Instance.transform.position = new Vector3(Mathf.Clamp(Mathf.Clamp(transform.position.x, Camera.main.transform.position.x + screenWith, Camera.main.transform.position.x - screenWith) - 0.5f,
+                    CameraControl.Instance.transform.position = new Vector3(Mathf.Clamp(Mathf.Clamp(transform.position.x, Camera.main.transform.position.x + screenLeft, Camera.main.transform.position.x - screenLeft) - 0.5f,
                         CameraControl.Instance.minX, CameraControl.Instance.maxX),
                         Mathf.Clamp(Mathf.Clamp(CameraControl.Instance.transform.position.y, transform.position.y - 0.15f, transform.position.y + 0.15f),
                         CameraControl.Instance.minY,
@@ -365,7 +365,7 @@ public class PlayerControl : MonoBehaviour
                 if (transform.eulerAngles.y != 0.0f)
                 {
                     transform.eulerAngles = Vector2.zero;
-                    CameraControl.Instance.transform.position = new Vector3(Mathf.Clamp(Mathf.Clamp(transform.position.x, Camera.main.transform.position.x + screenWith, Camera.main.transform.position.x - screenWith) + 0.5f,
+                    CameraControl.Instance.transform.position = new Vector3(Mathf.Clamp(Mathf.Clamp(transform.position.x, Camera.main.transform.position.x + screenLeft, Camera.main.transform.position.x - screenLeft) + 0.5f,
                         CameraControl.Instance.minX, CameraControl.Instance.maxX),
                         Mathf.Clamp(Mathf.Clamp(CameraControl.Instance.transform.position.y, transform.position.y - 0.15f, transform.position.y + 0.15f),
                         CameraControl.Instance.minY,
@@ -413,7 +413,7 @@ public class PlayerControl : MonoBehaviour
         animator.SetInteger("move", _move);
         animator.SetFloat("velocity", rb2d.velocity.y);
         // Keeps the player inside the visible strip of the camera.
-        transform.position = new Vector3(Mathf.Clamp(transform.position.x, Camera.main.transform.position.x + screenWith, Camera.main.transform.position.x - screenWith), transform.position.y, transform.position.z);
+        transform.position = new Vector3(Mathf.Clamp(transform.position.x, Camera.main.transform.position.x + screenLeft, Camera.main.transform.position.x - screenLeft), transform.position.y, transform.position.z);
         // The main camera copies chil every step, so it moves only as chil does.
         Camera.main.transform.position = CameraControl.Instance.chil.position;
     }
