@@ -322,7 +322,7 @@ public class PlayerControl : MonoBehaviour
                 CameraControl.Instance.maxY),
                 CameraControl.Instance.transform.position.z);
         }
-        // dby camera then endenmy pohair
+        // day camera theo enemy phai
         else
         {
             CameraControl.Instance.transform.position = new Vector3(
