@@ -19,7 +19,7 @@ public class BulletMonkey : MonoBehaviour
 
     void Update()
     {
-        transform.position += new Vector3(1, 0, 0) * s * sp * Time.smoothDeltaTime;
+        transform.position += Vector3.right * s * sp * Time.smoothDeltaTime;
     }
 
     /// <summary>

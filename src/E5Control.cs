@@ -81,7 +81,7 @@ public class E5Control : EnemyControl
         {
             if (enemyState == EnemyState.run)
             {
-                ParTrs.position += new Vector3(0, 1, 0) * speedY * Time.smoothDeltaTime;
+                ParTrs.position += Vector3.up * speedY * Time.smoothDeltaTime;
                 // The sign check flips only once per limit, e.g. at StartY - 0.2 a negative speedY
                 // turns positive, preventing jitter.
                 if (ParTrs.position.y <= StartY - 0.2f && speedY < 0)
